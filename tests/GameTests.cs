@@ -63,6 +63,7 @@ public class GameTests {
         for (int i = 0; i < 4; i++)
             Return(wave);
         Assert.Equal(5.5f, wave.speed);
+        Assert.Equal(0, Logged("Stadium StreakTrigger"));
         Return(wave);
         Assert.Equal(1, Logged("Stadium StreakTrigger"));
         for (int i = 0; i < 9; i++)
