@@ -41,7 +41,7 @@ public class Streaker : MonoBehaviour {
         streakPoint = (streakPoint == 0) ? 1 : 0;
 
         //Using the set point, switch directions
-        transform.localScale = new Vector3(transform.localScale.x * -1.0f, transform.localScale.y);
+        transform.localScale = new Vector3(transform.localScale.x * -1.0f, transform.localScale.y, transform.localScale.z);
         
     }
 }
