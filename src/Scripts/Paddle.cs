@@ -23,7 +23,7 @@ public class Paddle : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        GameManager gm = (GameObject.FindObjectOfType<GameManager>() as GameManager).GetComponent<GameManager>();
+        GameManager gm = GameObject.FindObjectOfType<GameManager>();
         increaseScore = new ScoreDelegate(gm.IncreaseScore);
     
 		canTrigger = true;
