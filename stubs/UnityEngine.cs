@@ -102,10 +102,6 @@ namespace UnityEngine
         public static int Range(int min, int max) => random.Next(min, max);
     }
 
-    public static class Mathf {
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-    }
-
     public static class Engine {
         public static readonly Dictionary<string, Action> scenes = new();
         internal static string pendingScene;

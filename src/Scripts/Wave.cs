@@ -56,7 +56,7 @@ public class Wave : MonoBehaviour {
 
     private void SpeedCheck()
     {
-        if (Mathf.Sqrt(gm.score) != 2)
+        if (gm.score != 4)
         {
             speed += speedIncrement;
         }
